@@ -253,11 +253,11 @@ public class TEST_ROTATION : MonoBehaviour
             Camera.main.gameObject.GetComponent<AudioLowPassFilter>().enabled = true;
             Camera.main.gameObject.GetComponent<AudioReverbFilter>().enabled = true;
 
-            // The entering side needs tutorial state start. Its progress event fires before
+            // The entering side needs tutorial state t1. Its progress event fires before
             // option_Observation is set.
             if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Level07" && tutCompleted == false && GameObject.FindGameObjectWithTag("TUT2CTRL") == null) //튜토리얼 4-4일때
             {
-                if (TutorialCtrl2.instance.state == TutorialCtrl2.State.start)
+                if (TutorialCtrl2.instance.state == TutorialCtrl2.State.t1)
                 {
                     OnProgressTut();
                     option_Observation = true;
