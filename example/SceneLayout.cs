@@ -105,7 +105,8 @@ namespace Example
             Add<CubeCtrl>("CubeCtrl");
 
             // Each piece's surface collider lies over its top, where the rays of a block resting on it
-            // (or falling onto it) reach.
+            // (or falling onto it) reach, a little wider than its cell so probes on the cell's edge
+            // meet it.
             Piece("Platform", "PLATFORM", new Vector3(4, 0, 0), cell);
             Block("Block1", 1, new Vector3(4, 1, 0), cell);
             Block("Block2", 2, new Vector3(6, 1, 0), cell);
@@ -216,7 +217,7 @@ namespace Example
             GameObject top = Obj(name + "Top", piece.transform);
             top.tag = tag;
             top.transform.position = position + Vector3.up * 0.6f * cell;
-            top.transform.localScale = new Vector3(cell, 0.4f * cell, cell);
+            top.transform.localScale = new Vector3(1.2f * cell, 0.4f * cell, 1.2f * cell);
             top.AddComponent<BoxCollider>();
             return piece;
         }
