@@ -39,7 +39,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject go) go.DestroyTree();
-            else if (obj is Component c) c.gameObject.RemoveComponent(c);
             else if (obj != null) obj.destroyed = true;
         }
 
@@ -198,13 +197,6 @@ namespace UnityEngine
             }
             transform.SetParent(null);
         }
-
-        internal void RemoveComponent(Component c)
-        {
-            if (activeInHierarchy) c.Deactivate();
-            c.destroyed = true;
-            components.Remove(c);
-        }
     }
 
     public class Component : Object
@@ -214,7 +206,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }

@@ -9,7 +9,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -30,7 +29,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float time { get { return (float)preciseTime; } }
         public static int frameCount { get; internal set; }
     }
 

@@ -30,8 +30,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return active; }
 
-        public static void LoadScene(int sceneBuildIndex) { Load(sceneBuildIndex); }
-
         public static void LoadScene(string sceneName) { Load(Array.IndexOf(buildScenes, sceneName)); }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
