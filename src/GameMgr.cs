@@ -24,7 +24,6 @@ public class GameMgr : MonoBehaviour
     public static event TutorialHandler OnTutorial_play;
 
     private Vector2 touchStart;
-    private GameObject touchedFace;
     private bool holdReported;
 
     void Awake()
@@ -74,7 +73,7 @@ public class GameMgr : MonoBehaviour
         if (t.phase == TouchPhase.Began)
         {
             touchStart = t.position;
-            touchedFace = FaceAt(t.position);
+            GameObject touchedFace = FaceAt(t.position);
 
             if (step == 7)
             {
