@@ -32,6 +32,8 @@ public class LoadingCtrl : MonoBehaviour
     /// </summary>
     void StartLoading(int index, int flag)
     {
+        // A dialog's pause still pending would freeze the fade at timeScale 0.
+        DataMgr.instance.StopCoroutine(DataMgr.instance.tmpCoroutine);
         StartCoroutine(Loading(index, flag));
     }
 

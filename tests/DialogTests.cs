@@ -65,6 +65,15 @@ namespace Tests
         }
 
         [Fact]
+        public void YesBeforeThePauseStillLoadsMain()
+        {
+            Play.Start("Level05");
+            Play.Run("click GoMainBtn", "click GoMainYes", "wait 3");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.NotNull(GameObject.Find("MainCube"));
+        }
+
+        [Fact]
         public void QuitDialogNoHidesAndYesQuits()
         {
             Play.Start("Main");
