@@ -23,7 +23,7 @@ public class DataMgr : MonoBehaviour
     public int curLevel, highLevel;
 
     /// <summary>
-    /// The pending pause of the dialog being shown; No stops it.
+    /// The pending pause of the dialog being shown; No, or the loading that Yes starts, stops it.
     /// </summary>
     public Coroutine tmpCoroutine;
 
