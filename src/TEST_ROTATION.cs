@@ -285,7 +285,7 @@ public class TEST_ROTATION : MonoBehaviour
     {
         // Alpha goes down by 0.07 a frame, taking 15 frames from 1, and may end slightly below
         // zero. The colour is forced to white.
-        while (rollbackBtn.GetComponent<Image>().color.a > 0)
+        while (rollbackBtn.GetComponent<Image>().color.a > 0 && option_Observation == true)
         {
             float aVal = rollbackBtn.GetComponent<Image>().color.a - 0.07f;
             rollbackBtn.GetComponent<Image>().color = new Color(1, 1, 1, aVal);
@@ -294,9 +294,9 @@ public class TEST_ROTATION : MonoBehaviour
     }
     IEnumerator ButtonFadeIn()
     {
-        // The fade-in and fade-out coroutines are never stopped, so quick toggles can run both at
-        // once against each other.
-        while (rollbackBtn.GetComponent<Image>().color.a < 1)
+        // Like GoCameraSet, each fade ends once option_Observation flips, so after quick toggles
+        // only the latest fade runs.
+        while (rollbackBtn.GetComponent<Image>().color.a < 1 && option_Observation == false)
         {
             float aVal = rollbackBtn.GetComponent<Image>().color.a + 0.07f;
             rollbackBtn.GetComponent<Image>().color = new Color(1, 1, 1, aVal);

@@ -45,6 +45,10 @@ namespace Tests
             Assert.InRange(Play.Get<Camera>("MainCamera").fieldOfView, 24.9f, 25f);
             Assert.True(Play.Get<Image>("Background").color.r >= 1);
             Assert.True(Play.Get<Image>("RollbackBtn").color.a >= 1);
+
+            // A quick toggle: the fade-out gives way to the fade-in.
+            Play.Run("click ObserveBtn", "wait 0.1", "click ObserveBtn", "wait 1");
+            Assert.True(Play.Get<Image>("RollbackBtn").color.a >= 1);
         }
 
         [Fact]
