@@ -29,6 +29,8 @@ public class TutorialCtrl : MonoBehaviour
     public GameObject continueText;
 
     public GameObject overallObj;
+    // Set by DelayForText just before its call, so only that call starts the story from wait.
+    bool storyCue;
 
     void Awake()
     {
@@ -48,21 +50,23 @@ public class TutorialCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// This method moves state only from wait to story1, story1 to wait, and story2 to t1. For the
+    /// This method moves state only from wait to story1 (on DelayForText's call alone; tutorial
+    /// events while waiting are ignored), story1 to wait, and story2 to t1. For the
     /// t1, p1, t2, p2, t3, p3 and success states it just applies their visuals, and overall has no
     /// branch.
     /// </summary>
     void StateCtrl()
     {
-        if (state == State.wait)
+        if (state == State.wait && storyCue)
         {
+            storyCue = false;
             state = State.story1;
             continueText.SetActive(true);
         }
         else if (state == State.story1)
         {
-            // State stays wait until DelayContinueText sets story2 0.7 s later. A call in that
-            // window sees wait and sets story1.
+            // State stays wait until DelayContinueText sets story2 0.7 s later. Events in that
+            // window are ignored.
             state = State.wait;
 
             continueText.SetActive(false);
@@ -192,7 +196,7 @@ public class TutorialCtrl : MonoBehaviour
 
     public IEnumerator TutOverall()
     {
-        // During both waits the state is wait, so a StateCtrl call then moves it to story1.
+        // During both waits the state is wait, so tutorial events are ignored.
         state = State.wait;
 
         yield return new WaitForSeconds(1.5f);
@@ -274,6 +278,7 @@ public class TutorialCtrl : MonoBehaviour
         yield return new WaitForSeconds(0.7f);
 
 
+        storyCue = true;
         StateCtrl(); // story시작
     }
 

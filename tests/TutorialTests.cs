@@ -69,6 +69,9 @@ namespace Tests
             Assert.Equal(TutorialCtrl.State.wait, TutorialCtrl.instance.state);
             Assert.False(Play.Obj("TutText").activeSelf);
             Assert.Equal("success", Play.Get<Animator>("Character").lastTrigger);
+            // A tap while the overview is set up is ignored.
+            Play.Run("tap 100 100");
+            Assert.Equal(TutorialCtrl.State.wait, TutorialCtrl.instance.state);
 
             Play.Run("wait 1.6");
             Assert.True(Play.Obj("Overall").activeSelf);
