@@ -28,12 +28,12 @@ public class TutorialCtrl2 : MonoBehaviour {
     // Use this for initialization
     void Start () {
         st = new StructTexts(true);
+        text = Tuttext.GetComponent<Text>();
         // A TUT2CTRL-tagged object means the follow-up tutorial already exists, so this
         // observation hint is skipped and its panel hidden.
         if (GameObject.FindGameObjectWithTag("TUT2CTRL") == null)
         {
             state = State.t1;
-            text = Tuttext.GetComponent<Text>();
 
             if (DataMgr.instance.language == DataMgr.SelectedLanguage.korean)
             {

@@ -126,6 +126,12 @@ namespace Tests
             Assert.True(GameMgr.instance.TurnObservation);
             Assert.True(Play.Obj("Tut2TextObj").activeSelf);
             Assert.Equal(TutorialCtrl2.State.t1, TutorialCtrl2.instance.state);
+
+            // Once the follow-up is gone, the next entry runs the hint.
+            Play.Run("click ObserveBtn");
+            Object.Destroy(followUp);
+            Play.Run("wait 0.1", "click ObserveBtn", "wait 1");
+            Assert.Equal(TutorialCtrl2.State.t2, TutorialCtrl2.instance.state);
         }
     }
 }
