@@ -21,10 +21,9 @@ public class PopupMenuCtrl : MonoBehaviour
 
     void Start()
     {
-        // Language 0 is Korean and english is English; any other value keeps the texts set on the
-        // prefab.
+        // Korean and English set the texts; any other value keeps the texts set on the prefab.
         st = new StructTexts(true);
-        if ((int)DataMgr.instance.language == 0)
+        if (DataMgr.instance.language == DataMgr.SelectedLanguage.korean)
         {
             posText.GetComponent<Text>().text = st.positive_KR;
             negaText.GetComponent<Text>().text = st.negative_KR;

@@ -15,7 +15,7 @@ public class PopupMenuCtrl2 : MonoBehaviour
     void Start()
     {
         st = new StructTexts(true);
-        if ((int)DataMgr.instance.language == 0)
+        if (DataMgr.instance.language == DataMgr.SelectedLanguage.korean)
         {
             posText.GetComponent<Text>().text = st.positive_KR;
             negaText.GetComponent<Text>().text = st.negative_KR;

@@ -20,7 +20,7 @@ public class PopupMenuCtrl3 : MonoBehaviour
     void Start()
     {
         st = new StructTexts(true);
-        if ((int)DataMgr.instance.language == 0)
+        if (DataMgr.instance.language == DataMgr.SelectedLanguage.korean)
         {
             posText.GetComponent<Text>().text = st.positive_KR;
             negaText.GetComponent<Text>().text = st.negative_KR;
@@ -59,22 +59,22 @@ public class PopupMenuCtrl3 : MonoBehaviour
         ButtonsInactive(1);
         // 마지막 플레이한 챕터 요소 초기화.
         // 마지막 플레이한 챕터 돌아가기.
-        int tmp = (int)DataMgr.instance.lastPlayChapter;
+        DataMgr.LastPlayChapter lastChapter = DataMgr.instance.lastPlayChapter;
         // Each last-played chapter maps to a rotation step that points the cube back at chapter 1:
         // 1 gives 4, 2 gives 3, 3 gives 2, 4 gives 1. Other values leave the cube as it is.
-        if (tmp == 1)
+        if (lastChapter == DataMgr.LastPlayChapter.ch1)
         {
             MainInputCtrl.instance.MainCubeRotateSet(4);
         }
-        else if (tmp == 2)
+        else if (lastChapter == DataMgr.LastPlayChapter.ch2)
         {
             MainInputCtrl.instance.MainCubeRotateSet(3);
         }
-        else if (tmp == 3)
+        else if (lastChapter == DataMgr.LastPlayChapter.ch3)
         {
             MainInputCtrl.instance.MainCubeRotateSet(2);
         }
-        else if (tmp == 4)
+        else if (lastChapter == DataMgr.LastPlayChapter.ch4)
         {
             MainInputCtrl.instance.MainCubeRotateSet(1);
         }
