@@ -66,9 +66,7 @@ public class Thunder1 : MonoBehaviour
         // about 0.75 s.
         while (lt.intensity > 0)
         {
-            float myFloat = lt.intensity;
-            myFloat -= Time.deltaTime * 4;
-            lt.intensity = myFloat;
+            lt.intensity -= Time.deltaTime * 4;
             yield return null;
         }
 

@@ -40,9 +40,7 @@ public class Thunder2 : MonoBehaviour {
         // At 4 units per second, an intensity of 5 fades out in about 1.25 s.
         while (lt.intensity > 0)
         {
-            float myFloat = lt.intensity;
-            myFloat -= Time.deltaTime * 4;
-            lt.intensity = myFloat;
+            lt.intensity -= Time.deltaTime * 4;
             yield return null;
         }
 
