@@ -21,10 +21,10 @@ public class TEST_ROTATION : MonoBehaviour
 
     Vector2 nowPos;
     Vector2 prePos;
-    Vector2 tmpPos1;
+    Vector2 startPos;
     Vector2 tmpPos2;
     Vector3 movePos;
-    Vector3 tmpPos3;
+    Vector3 dragDir;
     float distance;
     float time;
     float velocity;
@@ -79,7 +79,7 @@ public class TEST_ROTATION : MonoBehaviour
             if (t.phase == TouchPhase.Began)
             {
                 prePos = t.position;
-                tmpPos1 = t.position;
+                startPos = t.position;
                 // A new drag starts from the rotation currently shown, so any slerp still in
                 // progress is dropped and no jump shows.
                 target.transform.rotation = this.transform.rotation;
@@ -93,16 +93,16 @@ public class TEST_ROTATION : MonoBehaviour
                 nowPos = t.position - t.deltaPosition;
                 // Screen pixels become degrees at 0.38 each. A 100 px drag to the left gives
                 // movePos.x = 38, which turns 38 degrees about world Y.
-                movePos = (Vector3)(prePos - nowPos) * Speed;
+                movePos = (prePos - nowPos) * Speed;
                 // Restores the follow speed on every move frame.
                 targetingSpeed = 3.5f;
                 // Only the direction of the finger's motion matters here, so the delta is
                 // normalised and its length dropped.
-                tmpPos3 = t.deltaPosition;          //방향체크용
-                tmpPos3.Normalize();
+                dragDir = t.deltaPosition;          //방향체크용
+                dragDir.Normalize();
 
-                float dirX = tmpPos3.x;
-                float dirY = tmpPos3.y;
+                float dirX = dragDir.x;
+                float dirY = dragDir.y;
 
                 // The ±0.2 bands split a drag into near-vertical, near-horizontal and diagonal.
                 // Each band turns the cube about one world axis only, apart from the near-vertical
@@ -161,10 +161,9 @@ public class TEST_ROTATION : MonoBehaviour
 
     void Targeting()
     {
-        Quaternion tmpRot = target.transform.rotation;
         // Fraction deltaTime * 3.5 per frame, so at 60 fps about 6% of the gap closes each frame.
         // This slows as it nears the target and never quite lands.
-        tr.rotation = Quaternion.Slerp(tr.rotation, tmpRot, Time.deltaTime * targetingSpeed);
+        tr.rotation = Quaternion.Slerp(tr.rotation, target.transform.rotation, Time.deltaTime * targetingSpeed);
     }
 
     Vector3 Find_Optimal_Value(Vector3 v)
@@ -348,9 +347,8 @@ public class TEST_ROTATION : MonoBehaviour
 
     public IEnumerator FlashEffect(float lerpDegree)
     {
-        float aVal = background.GetComponent<UnityEngine.UI.Image>().color.a;
-        // The alpha read above is thrown away, so the flash always starts fully transparent.
-        aVal = 0;
+        // The flash always starts fully transparent.
+        float aVal = 0;
         background.GetComponent<UnityEngine.UI.Image>().color = new Color(background.GetComponent<UnityEngine.UI.Image>().color.r,
         background.GetComponent<UnityEngine.UI.Image>().color.g,
         background.GetComponent<UnityEngine.UI.Image>().color.b, aVal);
