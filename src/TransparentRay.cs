@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 public class TransparentRay : MonoBehaviour {
     private Transform tr;
     private GameObject ball;
-    private Vector3 dir;
-    private Vector3 length;
+    private Vector3 ballPos;
+    private Vector3 cameraToBall;
 
     private bool hitDetector = false;
     private bool fade = true;
@@ -48,21 +48,21 @@ public class TransparentRay : MonoBehaviour {
     void GetObstacles()
     {
 
-        dir = ball.transform.position;
-        length = dir - tr.position;
+        ballPos = ball.transform.position;
+        cameraToBall = ballPos - tr.position;
 
         // Rays go through screen points 7 pixels left and right of the ball, so an object covering
         // either side counts as hiding it.
-        Ray ray1 = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(dir) + new Vector3(7,0,0));
-        Ray ray2 = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(dir) + new Vector3(-7, 0, 0));
-        Debug.DrawRay(ray1.origin, ray1.direction * (length.magnitude - 0.3f), Color.black);
+        Ray ray1 = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(ballPos) + new Vector3(7,0,0));
+        Ray ray2 = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(ballPos) + new Vector3(-7, 0, 0));
+        Debug.DrawRay(ray1.origin, ray1.direction * (cameraToBall.magnitude - 0.3f), Color.black);
 
-        Debug.DrawRay(ray2.origin, ray2.direction * (length.magnitude - 0.3f), Color.black);
+        Debug.DrawRay(ray2.origin, ray2.direction * (cameraToBall.magnitude - 0.3f), Color.black);
 
         RaycastHit hit1, hit2;
 
-        if (Physics.Raycast(ray1.origin, ray1.direction, out hit1, length.magnitude - 0.3f, layerMaskForBall)
-            || Physics.Raycast(ray2.origin, ray2.direction, out hit2, length.magnitude - 0.3f, layerMaskForBall))
+        if (Physics.Raycast(ray1.origin, ray1.direction, out hit1, cameraToBall.magnitude - 0.3f, layerMaskForBall)
+            || Physics.Raycast(ray2.origin, ray2.direction, out hit2, cameraToBall.magnitude - 0.3f, layerMaskForBall))
         {
             // 0.3f는 공이 가려졌을때 작중 좌표 변경을 안보여주는 임시방편으로 넣은값입니다.
             hitDetector = true;
